@@ -113,7 +113,7 @@ public class Program
             if (col == 0)
             {
                 tempT = (Byte)(GArray[row] ^ CircularShiftLeft(msgBytes[0], T_SHIFT));
-                tempTPlus = (Byte)(T_PLUS - 1);
+                tempTPlus = T_PLUS - 1;
             }
             else
             {

@@ -19,7 +19,7 @@ public class Program
 
         message = MultiplyString(message);
 
-        // The 1251 code page is only available on .NET 6 after this provider is registered.
+        // On .NET the 1251 code page is only available after this provider is registered.
         System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         var bytes = System.Text.Encoding.GetEncoding("windows-1251").GetBytes(message);
 
@@ -66,7 +66,7 @@ public class Program
 
         Byte[] hash = new Byte[HashLen];
         // Each cell holds two bytes: index 0 is t and index 1 is t plus t+. Memory grows with the
-        // square of the input length, so 128 bytes gives 32768 cells.
+        // square of the input length, so 128 bytes take 16384 cells.
         Byte[,,] t_t_plus = new Byte[HashLen, msgBytes.Length, 2];
         Byte[] G = new Byte[HashLen];
 
